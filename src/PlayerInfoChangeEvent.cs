@@ -1,0 +1,7 @@
+/// <summary>
+/// No data; only its type tells listeners that something changed.
+/// </summary>
+public class PlayerInfoChangeEvent 
+{
+    
+}
