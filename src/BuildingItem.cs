@@ -136,7 +136,7 @@ public class BuildingItem : UIBase
         {
             ShowManager.PlaySFX_Click1();
             buildingInfo.CanBuildNum--;
-            BuildingInfoManager.Instance.AddBuildingWaitingList(buildingInfo.Key, 1);
+            BuildingInfoManager.Instance.AddBuildingWaitingList(buildingInfo.Key, 1, null);
             UpdateUI();
             if (buildingInfo.worker.IsZero())
             {

@@ -64,7 +64,7 @@ public class chessWindow : UIWindowBase
         ShowManager.PlaySFX_Open();
         m_uiRoot.transform.localPosition = Vector3.zero;
         AnimSystem.Scale(m_uiRoot, Vector3.zero, Vector3.one, ShowManager.c_uiAnimTime, InterpType.Default, false, RepeatType.Once, -1, 0.3f);
-        AnimSystem.UguiMove(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime, 0.3f, callAct: (obj) =>
+        AnimSystem.UguiMove(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime, 0.3f, callBack: (obj) =>
   {
       StartCoroutine(base.EnterAnim(animComplete, callBack, objs));
   });
@@ -75,7 +75,7 @@ public class chessWindow : UIWindowBase
     {
         ShowManager.PlaySFX_Close();
         AnimSystem.Scale(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime);
-        AnimSystem.UguiMove(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime, callAct: (obj) =>
+        AnimSystem.UguiMove(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime, callBack: (obj) =>
         {
             StartCoroutine(base.ExitAnim(animComplete, callBack, objs));
         });

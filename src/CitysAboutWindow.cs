@@ -24,7 +24,7 @@ public class CitysAboutWindow : UIWindowBase
         // CitysWindow must already be open.
         m_uiRoot.transform.localPosition = UIManager.GetUI<CitysWindow>().GetUIPos_About();
         AnimSystem.Scale(m_uiRoot, Vector3.zero, Vector3.one, ShowManager.c_uiAnimTime);
-        AnimSystem.UguiMove(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime, callAct: (obj) =>
+        AnimSystem.UguiMove(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime, callBack: (obj) =>
         {
             StartCoroutine(base.EnterAnim(animComplete, callBack, objs));
         });
@@ -37,7 +37,7 @@ public class CitysAboutWindow : UIWindowBase
         AnimSystem.Scale(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime);
         // Moves back to the about button while scaling down; base ExitAnim only runs when the move
         // ends.
-        AnimSystem.UguiMove(m_uiRoot, null, UIManager.GetUI<CitysWindow>().GetUIPos_About(), ShowManager.c_uiAnimTime, callAct: (obj) =>
+        AnimSystem.UguiMove(m_uiRoot, null, UIManager.GetUI<CitysWindow>().GetUIPos_About(), ShowManager.c_uiAnimTime, callBack: (obj) =>
         {
             StartCoroutine(base.ExitAnim(animComplete, callBack, objs));
         });

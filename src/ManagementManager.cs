@@ -281,7 +281,7 @@ public class ManagementManager
         switch (debrisInfo.debrisType)
         {
             case DebrisType.Building:
-                BuildingInfoManager.Instance.CreatBuilding(debrisInfo.key, _num);
+                BuildingInfoManager.Instance.CreatBuilding(debrisInfo.key, _num, null);
                 _retString += DataGenerateManager<BuildDataGenerate>.GetData(debrisInfo.key).m_Name + " +" + _num;
                 break;
             case DebrisType.Refresh:

@@ -44,7 +44,7 @@ public class ReportWindow : UIWindowBase
             Timer.DelayCallBack(10, (o) =>
             {
                 //开指南按钮
-                UIManager.GetUI<MainWindow>().ShowLight_About();
+                UIManager.GetUI<MainWindow>().ShowLight_About(true);
             });
 
             Timer.DelayCallBack(6, (o) =>

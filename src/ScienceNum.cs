@@ -883,7 +883,7 @@ public struct ScienceNum
                 //是否出现0
                 bool k = false;
                 // Always writes both digits after the point, zeros included.
-                for (int j = 2; j < c_accuracy + 3; j++)
+                for (int j = 2; j < c_accuracy + 2; j++)
                 {
                     if (k == true)
                     {

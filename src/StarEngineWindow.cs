@@ -45,7 +45,7 @@ public class StarEngineWindow : UIWindowBase
 
             Timer.DelayCallBack(5, (o) =>
             {
-                UIManager.GetUI<MainWindow>().ShowLight_CityEffect();
+                UIManager.GetUI<MainWindow>().ShowLight_CityEffect(true);
             });
         }
     }

@@ -1,0 +1,6 @@
+public enum BuildResult
+{
+    Success,
+    NotEnough,
+    Lock
+}

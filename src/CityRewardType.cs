@@ -1,0 +1,8 @@
+public enum CityRewardType
+{
+    None,
+    Capacity,
+    CapacityAddSpeed,
+    MemoryKey,
+    Time
+}

@@ -1,0 +1,8 @@
+public enum CityType
+{
+    Europe,
+    Asian,
+    Africa,
+    Oceania,
+    America
+}

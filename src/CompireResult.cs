@@ -1,0 +1,6 @@
+public enum CompireResult
+{
+    Greater,
+    Less,
+    Equal
+}

@@ -1,0 +1,8 @@
+public enum DebrisQuality
+{
+    Bronze,
+    Silver,
+    Gold,
+    Diamond,
+    Stars
+}

@@ -1,0 +1,6 @@
+public enum DebrisType
+{
+    Building,
+    Refresh,
+    Time
+}
