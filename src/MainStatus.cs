@@ -56,6 +56,8 @@ public class MainStatus : IApplicationStatus
         {
             Debug.LogWarning("上线");
             PlayerInfoManager.Instance.ReadData();
+            ReportManager.Instance.Init();
+            ApplicationManager.s_OnApplicationQuit += PlayerInfoManager.Instance.OnQuit;
             MemoriesManager.Instance.Init();
             SettingManager.Instance.Init();
             EngineManager.Instance.Init();
