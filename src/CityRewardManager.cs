@@ -120,8 +120,8 @@ public class CityRewardManager
         {
             case CityRewardType.Capacity:
                 {
-                    // m_Value is a fraction, so 0.2 multiplies capacity by 1.2.
-                    PlayerInfoManager.Instance.ChangeWorkerAndCapacity(PlayerInfoManager.Instance.PlayerInfo.capacity * (1f + reward.data.m_Value)); break;
+                    // m_Value is a fraction, so 0.2 adds a fifth of the capacity.
+                    PlayerInfoManager.Instance.ChangeWorkerAndCapacity(PlayerInfoManager.Instance.PlayerInfo.capacity * reward.data.m_Value); break;
                 }
             case CityRewardType.CapacityAddSpeed:
                 {

@@ -14,7 +14,7 @@ public class CitysInfo
 	public float buildingIncentory = 1;
 	public float maxWorkerAddition = 1;
 	public float efficiency = 1;
-	public float buildEfficiency = 0.1f;
+	public float buildEfficiency = 1;
 	public float refreshCity = 1;
 
 	/// <summary>
@@ -53,8 +53,7 @@ public class CitysInfo
 
 	private void ResetBuildEfficiency()
 	{
-		// Starts again from 1, so the field's initial 0.1 holds only until AmericaNum first
-		// changes.
+		// Starts again from 1, like the other four multipliers.
 		BuildEfficiency = 1;
 		for (var i = 0; i < AmericaNum + 1; i++)
 		{

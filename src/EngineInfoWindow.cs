@@ -373,7 +373,8 @@ public class EngineInfoWindow : UIWindowBase
                 return;
             }
 
-            // ReSelectEngine spends the cost itself; this window deducts nothing for a refresh.
+            // The dialog's cost is paid here, as for a level-up.
+            PlayerInfoManager.Instance.ChangeWorkerAndCapacity(-new ScienceNum(needCost));
             EngineManager.Instance.ReSelectEngine(engineInfo);
 
             UpdateWindow();

@@ -70,7 +70,7 @@ public class BuildingTests : GameTest
         Run("set BuildingWindow/BuildingItem/Slider 1 BuildingWorkerChange",
             "click BuildingWindow/BuildingItem/Btn_Build", "click BuildingWindow/BuildingItem/Btn_Build");
         Assert.DoesNotContain("NewReport", Run("show MainWindow"));
-        Run("wait 240");
+        Run("wait 20");
         Assert.Contains("txt_Name: \"<b>矿石熔炉</b> 生产线 x2\"", Run("show BuildingWindow"));
         Assert.Contains("txt_Name: \"<b>钢铁车间</b> 生产线 x0\"", Run("show BuildingWindow"));
         Assert.Contains("capacityAddNum: \"4/s\"", Run("show GeneralWindow"));
