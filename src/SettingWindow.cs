@@ -61,7 +61,8 @@ public class SettingWindow : UIWindowBase
     }
 
     /// <summary>
-    /// OK and Close both only close. Changes were already applied as the controls moved.
+    /// Changes were already applied as the controls moved: OK keeps them, Close puts back the
+    /// values of the opening.
     /// </summary>
     void Btn_OK(InputUIOnClickEvent inputEvent)
     {
@@ -70,6 +71,7 @@ public class SettingWindow : UIWindowBase
 
     void Btn_Close(InputUIOnClickEvent inputEvent)
     {
+        ReturnMemory();
         ApplicationStatusManager.s_currentAppStatus.CloseUI(this);
     }
 
