@@ -69,7 +69,7 @@ public class AudioAvoidManager : MonoBehaviour
         // Int Random.Range excludes 10000, so ratio 0.25 plays on rolls below 2500, a 25% chance;
         // ratio 1 or more always plays.
         if (Random.Range(0, a) < a * ratio)
-            PlaySFX(name, delay);
+            PlaySFX(name, delay, 1);
     }
 
     private static void ResetAvoid(string name)

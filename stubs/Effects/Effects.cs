@@ -6,12 +6,16 @@ public class ProgressControlV3D : MonoBehaviour
     public Color finalColor = Color.white;
 
     Color m_color = Color.white;
-    float m_progress;
     bool m_playing;
+
+    /// <summary>
+    /// How far the beam has grown, 0 to 1: what the screen would show.
+    /// </summary>
+    public float progress { get; private set; }
 
     public void Init()
     {
-        m_progress = 0;
+        progress = 0;
         m_playing = false;
     }
 
@@ -32,23 +36,23 @@ public class ProgressControlV3D : MonoBehaviour
     {
         if (m_playing)
         {
-            m_progress = Mathf.Min(m_progress + Time.deltaTime, 1f);
+            progress = Mathf.Min(progress + Time.deltaTime, 1f);
         }
     }
 
     public void End()
     {
         m_playing = false;
-        m_progress = 0;
+        progress = 0;
     }
 }
 
 public class SmartWaveParticlesControllerV3D : MonoBehaviour
 {
-    bool m_playing;
+    public bool isPlaying { get; private set; }
 
     public void Play()
     {
-        m_playing = true;
+        isPlaying = true;
     }
 }
