@@ -15,19 +15,11 @@ namespace UnityEngine
         public static implicit operator bool(Object obj) => obj is not null && !obj.m_destroyed;
 
         /// <summary>
-        /// Destroys a whole object with its children, or a single component, sending OnDisable and
-        /// OnDestroy as the engine does.
+        /// Destroys an object with its children, sending OnDisable and OnDestroy as the engine does.
         /// </summary>
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject go)
         {
-            if (obj is GameObject go)
-            {
-                EngineLoop.DestroyObject(go);
-            }
-            else if (obj is Component component && component.gameObject)
-            {
-                EngineLoop.DestroyComponent(component);
-            }
+            EngineLoop.DestroyObject(go);
         }
     }
 
@@ -37,10 +29,6 @@ namespace UnityEngine
         bool m_active = true;
 
         public Transform transform { get; }
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -221,11 +209,7 @@ namespace UnityEngine
     {
         Material m_material;
 
-        public Material material
-        {
-            get => m_material ??= new Material { name = gameObject.name };
-            set => m_material = value;
-        }
+        public Material material => m_material ??= new Material { name = gameObject.name };
     }
 
     public class Rigidbody : Component
@@ -389,21 +373,6 @@ namespace UnityEngine
             }
             MarkDestroyed(go.transform);
             go.transform.SetParent(null);
-        }
-
-        internal static void DestroyComponent(Component component)
-        {
-            if (component is MonoBehaviour behaviour)
-            {
-                if (IsRunning(behaviour))
-                {
-                    Send(behaviour, "OnDisable");
-                }
-                Send(behaviour, "OnDestroy");
-                s_behaviours.Remove(behaviour);
-            }
-            component.m_destroyed = true;
-            component.gameObject.m_components.Remove(component);
         }
 
         static void MarkDestroyed(Transform transform)

@@ -19,8 +19,6 @@ namespace UnityEngine
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-        public override string ToString() => $"({x}, {y})";
     }
 
     public struct Vector3
@@ -48,8 +46,6 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 
     public struct Color
@@ -121,7 +117,6 @@ namespace UnityEngine
 
     public enum ForceMode
     {
-        Force,
         Acceleration
     }
 
