@@ -40,30 +40,10 @@ public class GameHost
     public bool HasQuit { get; private set; }
 
     /// <summary>
-    /// A new run of the program: nothing of an earlier run is kept but the save.
+    /// The engine's start: the scene, the main status and the first focus.
     /// </summary>
     public void Start()
     {
-        EngineLoop.Reset();
-        UIManager.Reset();
-        GlobalEvent.Reset();
-        Timer.Reset();
-        AnimSystem.Reset();
-        ApplicationManager.s_OnApplicationUpdate = null;
-        ApplicationManager.s_OnApplicationFocus = null;
-        ApplicationManager.s_OnApplicationQuit = null;
-        PlayerInfoManager.Instance = null;
-        SettingManager.Instance = null;
-        MemoriesManager.Instance = null;
-        EngineManager.Instance = null;
-        CityManager.Instance = null;
-        CityRewardManager.Instance = null;
-        ManagementManager.Instance = null;
-        ReportManager.Instance = null;
-        PhyManager.Instance = null;
-        chessWindow.isOpen = false;
-        AudioAvoidManager.music = null;
-
         new GameObject("ApplicationManager").AddComponent<ApplicationManager>();
         new GameObject("AudioAvoidManager").AddComponent<AudioAvoidManager>();
         ApplicationStatusManager.EnterStatus<MainStatus>();

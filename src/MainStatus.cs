@@ -40,8 +40,8 @@ public class MainStatus : IApplicationStatus
 
     void InitLifeEvent()
     {
-        // Focus gained loads saved data and focus lost writes it, so every save happens through
-        // OnGameFocus.
+        // Focus gained loads saved data and focus lost writes it; the quit also writes the player
+        // data with its reports (PlayerInfoManager.Init).
         ApplicationManager.s_OnApplicationFocus += OnGameFocus;
         ApplicationManager.s_OnApplicationUpdate += UpdateCapacityGrow;
         ApplicationManager.s_OnApplicationUpdate += this.UpdateBuild;
@@ -56,8 +56,6 @@ public class MainStatus : IApplicationStatus
         {
             Debug.LogWarning("上线");
             PlayerInfoManager.Instance.ReadData();
-            ReportManager.Instance.Init();
-            ApplicationManager.s_OnApplicationQuit += PlayerInfoManager.Instance.OnQuit;
             MemoriesManager.Instance.Init();
             SettingManager.Instance.Init();
             EngineManager.Instance.Init();

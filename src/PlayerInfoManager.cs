@@ -46,6 +46,9 @@ public class PlayerInfoManager
     /// </summary>
     public void Init()
     {
+        ReadData();
+        ReportManager.Instance.Init();
+        ApplicationManager.s_OnApplicationQuit += OnQuit;
     }
 
     public void OnQuit()

@@ -84,11 +84,15 @@ public class BuildingTests : GameTest
     }
 
     [Fact]
-    public void UnseenReportsSurviveARestart()
+    public void UnseenReportsSurviveARefocusAndARestart()
     {
         ReportManager.Instance.AddBuildingReport(new BuildReportInfo { Key = "1", Num = 3, Worker = new ScienceNum(5) });
-        Restart();
-        Run("wait 1");
+        Run("focus off", "focus on", "wait 1");
         Assert.Contains("Text: \"完成生产线：\\n矿石熔炉 X 3\"", Run("show ReportWindow"));
+        ReportManager.Instance.AddBuildingReport(new BuildReportInfo { Key = "1", Num = 2, Worker = new ScienceNum(5) });
+        Restart();
+        Assert.Equal(2, Log.Split("写入存储").Length);
+        Run("wait 1");
+        Assert.Contains("Text: \"完成生产线：\\n矿石熔炉 X 2\"", Run("show ReportWindow"));
     }
 }

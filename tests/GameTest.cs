@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 // The game keeps singletons: one test at a time.
@@ -24,10 +25,30 @@ public abstract class GameTest : IDisposable
     protected string Log => log.ToString();
 
     /// <summary>
-    /// Starts the game as a new run of the program.
+    /// Starts the game as a new run of the program: nothing of an earlier run is kept but the save.
     /// </summary>
     protected void Start()
     {
+        EngineLoop.Reset();
+        UIManager.Reset();
+        GlobalEvent.Reset();
+        Timer.Reset();
+        AnimSystem.Reset();
+        ApplicationManager.s_OnApplicationUpdate = null;
+        ApplicationManager.s_OnApplicationFocus = null;
+        ApplicationManager.s_OnApplicationQuit = null;
+        PlayerInfoManager.Instance = null;
+        SettingManager.Instance = null;
+        MemoriesManager.Instance = null;
+        EngineManager.Instance = null;
+        CityManager.Instance = null;
+        CityRewardManager.Instance = null;
+        ManagementManager.Instance = null;
+        ReportManager.Instance = null;
+        PhyManager.Instance = null;
+        chessWindow.isOpen = false;
+        AudioAvoidManager.music = null;
+
         host = new GameHost();
         host.Start();
     }

@@ -8,11 +8,8 @@ using UnityEngine.UI;
 
 public class InputUIOnClickEvent
 {
-    public string m_compName;
-
     public InputUIOnClickEvent(string compName)
     {
-        m_compName = compName;
     }
 }
 
