@@ -88,14 +88,14 @@ public class AudioAvoidManager : MonoBehaviour
             avoidTimer -= Time.deltaTime;
 
         if (avoidTimer > c_recoverTime - c_decTime)
-            music.AudioVolume = 1 - (avoidTimer - (c_recoverTime - c_decTime)) *
+            music.AudioVolume = Mathf.Max(c_avoidValue, 1 - (avoidTimer - (c_recoverTime - c_decTime)) *
                 (   1 -
-                    c_avoidValue); //背景音乐小于固定音量
+                    c_avoidValue)); //背景音乐小于固定音量
         else
             if (avoidTimer < c_recoverTime)
-                music.AudioVolume = c_avoidValue +
+                music.AudioVolume = Mathf.Min(1, c_avoidValue +
                                     (c_recoverTime - avoidTimer) *
                                     (1 -
-                                     c_avoidValue);
+                                     c_avoidValue));
     }
 }

@@ -124,8 +124,8 @@ public class BuildingInfoManager
         }
         workTime.Add(buildingInfo.workedTime);
 
-        // StartTime 0 marks that no build is in progress.
-        if (buildingInfo.StartTime == 0)
+        // StartTime 0 marks that no build is in progress; it starts only once one is queued.
+        if (buildingInfo.StartTime == 0 && buildingInfo.WaitNum > 0)
         {
             buildingInfo.StartTime = lastTime;
         }

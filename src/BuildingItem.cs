@@ -131,8 +131,8 @@ public class BuildingItem : UIBase
 
     void Btn_Build(InputUIOnClickEvent inputEvent)
     {
-        // This needs strictly more than one unit, so stock of exactly 1.0 still refuses to build.
-        if (buildingInfo.CanBuildNum > 1f)
+        // This needs one full unit of stock.
+        if (buildingInfo.CanBuildNum >= 1f)
         {
             ShowManager.PlaySFX_Click1();
             buildingInfo.CanBuildNum--;

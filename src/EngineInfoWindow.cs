@@ -18,7 +18,7 @@ public class EngineInfoWindow : UIWindowBase
 
     /// <summary>
     /// Remembers the cost for the current level so the confirm dialogs and the deduction use the
-    /// same amount; it is left unchanged at level -1 and 3.
+    /// same amount; it is left unchanged at level -1, and level 3 reuses the level 2 cost.
     /// </summary>
     string needCost = "";
 
@@ -66,7 +66,7 @@ public class EngineInfoWindow : UIWindowBase
         //2.缩放入场
         AnimSystem.Scale(m_uiRoot, Vector3.zero, Vector3.one, ShowManager.c_uiAnimTime, InterpType.Default);
         //3.移动入场
-        AnimSystem.UguiMove(m_uiRoot, null, Vector3.one, ShowManager.c_uiAnimTime, 0, InterpType.Default, false, RepeatType.Once, -1, (obj) =>
+        AnimSystem.UguiMove(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime, 0, InterpType.Default, false, RepeatType.Once, -1, (obj) =>
         {
             StartCoroutine(base.EnterAnim(animComplete, callBack, objs));
         });
@@ -239,6 +239,7 @@ public class EngineInfoWindow : UIWindowBase
                 break;
             case 3:
                 cost = "Max";
+                needCost = engineInfo.Data.m_Cost_2;
                 enough = PlayerInfoManager.Instance.PlayerInfo.worker / new ScienceNum(engineInfo.Data.m_Cost_2);
                 break;
         }
@@ -425,14 +426,15 @@ public class EngineInfoWindow : UIWindowBase
             }
             //扣除工人值
             PlayerInfoManager.Instance.ChangeWorkerAndCapacity(-new ScienceNum(needCost));
+            enough = 0;
             AudioAvoidManager.PlaySFX("SFX_Boom1");
             float delay = CityRewardManager.Instance.DispenseRewardUI(rewardItems);
             Debug.LogWarning(delay);
 
             ApplicationStatusManager.s_currentAppStatus.CloseUI<DialogWindow>();
 
-            // Between the deduction and the level up, enough and the displayed level still reflect
-            // the old state.
+            // Between the deduction and the level up, the displayed level still reflects the old
+            // state; enough stays 0 until the level up refreshes the window.
             Timer.DelayCallBack(delay, o =>
             {
                 AudioAvoidManager.PlaySFX("SFX_Boom2");

@@ -22,6 +22,10 @@ public class MainStatus : IApplicationStatus
     public override void OnExitStatus()
     {
         base.OnExitStatus();
+        ApplicationManager.s_OnApplicationFocus -= OnGameFocus;
+        ApplicationManager.s_OnApplicationUpdate -= UpdateCapacityGrow;
+        ApplicationManager.s_OnApplicationUpdate -= this.UpdateBuild;
+        ApplicationManager.s_OnApplicationUpdate -= PhyManager.Instance.Update;
     }
 
 
@@ -45,8 +49,7 @@ public class MainStatus : IApplicationStatus
         ApplicationManager.s_OnApplicationFocus += OnGameFocus;
         ApplicationManager.s_OnApplicationUpdate += UpdateCapacityGrow;
         ApplicationManager.s_OnApplicationUpdate += this.UpdateBuild;
-        // Handlers are added here and never removed in OnExitStatus, so entering this status twice
-        // would run each tick twice.
+        // Handlers are added here and removed in OnExitStatus.
         ApplicationManager.s_OnApplicationUpdate += PhyManager.Instance.Update;
     }
 

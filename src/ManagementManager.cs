@@ -94,16 +94,16 @@ public class ManagementManager
     public void ChangeExp(int value)
     {
         PlayerInfoManager.Instance.PlayerInfo.managementExp += value;
-        // A level whose cost is zero wipes exp to 0. Without this, the loop below could never
-        // drain exp and would repeat forever.
+        // A level whose cost is zero, the top one, wipes exp to 0.
         if (managementInfo.data.m_Cost == 0)
         {
             PlayerInfoManager.Instance.PlayerInfo.managementExp = 0;
         }
         // Strict greater-than, so exp equal to the cost does not level up. LevelUp reloads
         // managementInfo, so each pass compares against the new level's cost. Example: exp 25,
-        // cost 10 gives one level with 15 left; if the next cost is 20, the loop stops there.
-        while (PlayerInfoManager.Instance.PlayerInfo.managementExp > managementInfo.data.m_Cost)
+        // cost 10 gives one level with 15 left; if the next cost is 20, the loop stops there. It
+        // also stops on reaching a level whose cost is zero, the top one.
+        while (managementInfo.data.m_Cost > 0 && PlayerInfoManager.Instance.PlayerInfo.managementExp > managementInfo.data.m_Cost)
         {
             //多余的exp留着
             PlayerInfoManager.Instance.PlayerInfo.managementExp -= managementInfo.data.m_Cost;
@@ -160,11 +160,11 @@ public class ManagementManager
         {
             // Random.Range with ints excludes the max, so _randomNum is 0..99. Thresholds step
             // down by each quality's share. Example: m_Stars 5 and m_Diamond 10 give Stars for
-            // 96..99 and Diamond for 86..95.
+            // 95..99 and Diamond for 85..94.
             int _randomNum = Random.Range(0, 100);
             int _probable = 100 - managementInfo.data.m_Stars;
             DebrisInfo _debrisInfo = new DebrisInfo();
-            if ( _randomNum > _probable)
+            if ( _randomNum >= _probable)
             {
                 _debrisInfo.debrisQuality = DebrisQuality.Stars;
                 // Values 51..99 give Refresh and 0..50 give Time.
@@ -184,7 +184,7 @@ public class ManagementManager
             {
                 _debrisInfo.debrisType = DebrisType.Building;
                 _probable -= managementInfo.data.m_Diamond;
-                if (_randomNum > _probable)
+                if (_randomNum >= _probable)
                 {
                     _debrisInfo.debrisQuality = DebrisQuality.Diamond;
                     _debrisInfo.key = _lv1[0].Key;
@@ -193,7 +193,7 @@ public class ManagementManager
                 else
                 {
                     _probable -= managementInfo.data.m_Gold;
-                    if (_randomNum > _probable)
+                    if (_randomNum >= _probable)
                     {
                         _debrisInfo.debrisQuality = DebrisQuality.Gold;
                         _debrisInfo.key = GetRandomOne(_lv234);
@@ -202,7 +202,7 @@ public class ManagementManager
                     else
                     {
                         _probable -= managementInfo.data.m_Silver;
-                        if (_randomNum > _probable)
+                        if (_randomNum >= _probable)
                         {
                             _debrisInfo.debrisQuality = DebrisQuality.Silver;
                             _debrisInfo.key = GetRandomOne(_debrisBuildingInfos2);

@@ -19,9 +19,9 @@ public class MemoryItem : UIBase
 
     private void Btn_next(InputUIOnClickEvent inputEvent)
     {
-        if(ApplicationManager.AppMode == GameAppMode.Game)
+        if(ApplicationManager.AppMode != GameAppMode.Game)
         {
-            // KeyNum goes up on each click, but only in Game mode.
+            // KeyNum goes up on each click, but only outside Game mode.
             MemoriesManager.Instance.Info.KeyNum += 1;
         }
 

@@ -56,6 +56,7 @@ public class MyChessItem : UIBase
     }
 
     GameObject EFX_lvUp;
+    int lvUpCount;
     public void PlayLvUpEFX()
     {
         ClearLvUPEFX();
@@ -63,10 +64,15 @@ public class MyChessItem : UIBase
         EFX_lvUp = GameObjectManager.CreateGameObjectByPool("EFX_Explosion_" + debrisInfo.debrisQuality);
         EFX_lvUp.transform.SetParent(this.transform);
         EFX_lvUp.transform.localPosition = Vector3.zero;
-        // The effect returns to the pool after 3 seconds; a new level-up first clears the old one.
+        // The effect returns to the pool after 3 seconds; a new level-up first clears the old one,
+        // and the old one's timer then leaves the new one alone.
+        int _lvUpCount = ++lvUpCount;
         Timer.DelayCallBack(3, (o) =>
         {
-            ClearLvUPEFX();
+            if (_lvUpCount == lvUpCount)
+            {
+                ClearLvUPEFX();
+            }
         });
     }
     private void ClearLvUPEFX()

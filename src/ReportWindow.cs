@@ -73,7 +73,7 @@ public class ReportWindow : UIWindowBase
         ShowManager.PlaySFX_Open();
         m_uiRoot.transform.localPosition = UIManager.GetUI<MainWindow>().GetUIPos_Report();
         AnimSystem.Scale(m_uiRoot, Vector3.zero, Vector3.one, ShowManager.c_uiAnimTime);
-        AnimSystem.UguiMove(m_uiRoot, null, Vector3.one, ShowManager.c_uiAnimTime, 0, callBack: (obj) => { StartCoroutine(base.EnterAnim(animComplete, callBack, objs)); });
+        AnimSystem.UguiMove(m_uiRoot, null, Vector3.zero, ShowManager.c_uiAnimTime, 0, callBack: (obj) => { StartCoroutine(base.EnterAnim(animComplete, callBack, objs)); });
         yield return new WaitForEndOfFrame();
     }
 

@@ -150,7 +150,7 @@ public struct ScienceNum
 
         if (num == null)
         {
-            num = scienceNum.num;
+            this = new ScienceNum(scienceNum);
         }
         else
         {
@@ -280,7 +280,7 @@ public struct ScienceNum
         //去0
         bool isOver = false;
         // Strips high-order zeros so Count equals the digit count; CompireNum and GetString rely
-        // on that. Equal magnitudes cancel to an empty list, which is zero.
+        // on that. Equal magnitudes cancel to an empty list, which is zero and positive.
         while (!isOver&&num != null && num.Count > 0)
         {
             if (num[num.Count - 1] == 0)
@@ -292,6 +292,7 @@ public struct ScienceNum
                 isOver = true;
             }
         }
+        isPositive = isPositive || num.Count == 0;
     }
 
     /// <summary>
@@ -567,13 +568,14 @@ public struct ScienceNum
     public void Multiply(ScienceNum s2)
     {
         // Zero times anything stays unchanged. Otherwise this is a schoolbook product: s2 times
-        // each digit of this, shifted by the digit's position and summed.
+        // each digit of this, shifted by the digit's position and summed, with the sign of both.
         if(IsZero())
         {
             return;
         }
         //克隆一个自己 用于计算
         ScienceNum temp = new ScienceNum(this);
+        s2 = new ScienceNum(s2);
         num.Clear();
         //s2个位与temp个位相乘
         for (int i = 0; i < temp.num.Count; i++)
@@ -592,6 +594,7 @@ public struct ScienceNum
             //累加结果
             this.Add(clone_s2);
         }
+        isPositive = num.Count == 0 || temp.isPositive == s2.isPositive;
     }
 
     /// <summary>
@@ -976,7 +979,7 @@ public struct ScienceNum
             return 0;
         }
         // Only the seven leading digits are returned, so longer numbers come back scaled down:
-        // 123456789 gives 1234567.
-        return GetForwardNum(7);
+        // 123456789 gives 1234567. A negative value gives a negative integer.
+        return isPositive ? GetForwardNum(7) : -GetForwardNum(7);
     }
 }

@@ -33,8 +33,8 @@ public class BuildingTests : GameTest
         Assert.Equal(2, FirstLine.WaitNum);
         Assert.Contains("库存：3/5", Run("show BuildingWindow"));
         Run("click BuildingWindow/BuildingItem/Btn_Build", "click BuildingWindow/BuildingItem/Btn_Build",
-            "click BuildingWindow/BuildingItem/Btn_Build", "wait 0.6");
-        Assert.Equal(4, FirstLine.WaitNum);
+            "click BuildingWindow/BuildingItem/Btn_Build", "click BuildingWindow/BuildingItem/Btn_Build", "wait 0.6");
+        Assert.Equal(5, FirstLine.WaitNum);
         Assert.Contains("Text: \"正在调配资源\"", Run("show HintWindow"));
     }
 
@@ -81,6 +81,17 @@ public class BuildingTests : GameTest
         Assert.DoesNotContain("NewReport", Run("show MainWindow"));
         Run("click ReportWindow/Btn_Click", "wait 1");
         Assert.Equal(1, Run("show").Split("ReportWindow").Length - 1);
+    }
+
+    [Fact]
+    public void AReportStartsWhenItsBuildIsQueuedNotWhenTheLineWentIdle()
+    {
+        Run("set BuildingWindow/BuildingItem/Slider 1 BuildingWorkerChange", "focus off");
+        PlayerInfoManager.Instance.PlayerInfo.offLineTime -= 100;
+        PlayerInfoManager.Instance.WriteData();
+        Run("focus on", "click BuildingWindow/BuildingItem/Btn_Build", "wait 20");
+        int now = TimeManager.Instance.GetNowTime();
+        Assert.InRange(ReportManager.Instance.GetBuildReport(0).StartTime, now - 5, now);
     }
 
     [Fact]

@@ -125,6 +125,10 @@ public class ChessTests : GameTest
         string window = Run("show chessWindow");
         Assert.Contains("CharacterName: \"初级管家\"", window);
         Assert.Contains("txt_Exp: \"10/150\"", window);
+
+        ManagementManager.Instance.ChangeExp(1600);
+        Assert.Equal("4", Player.managementKey);
+        Assert.Contains("txt_Exp: \"已达到最高级\"", Run("show chessWindow"));
     }
 
     [Fact]

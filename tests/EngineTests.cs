@@ -50,6 +50,8 @@ public class EngineTests : GameTest
         Assert.Equal(left + left / 5, Capacity);
         Assert.Equal(Capacity, Workers);
         Assert.True(host.Find("EngineInfoWindow/RewardItem/Select").activeSelf);
+        Run("click EngineInfoWindow/Btn_LevelUp", "wait 0.6");
+        Assert.Contains("我们需要更多的产能", Run("show HintWindow"));
         Run("wait 2");
         Assert.Equal(1, FirstEngine.Level);
         Assert.Equal("2", EngineManager.Instance.EngineInfos[1].Key);

@@ -23,7 +23,7 @@ public class SceneTests : GameTest
         Assert.Equal(1f, AudioAvoidManager.music.AudioVolume);
         Run("click GeneralWindow/Btn_capacity", "wait 0.1");
         Assert.Equal(1, Plays("SFX_Capacity"));
-        Assert.InRange(AudioAvoidManager.music.AudioVolume, 0.5f, 0.99f);
+        Assert.Equal(0.7f, AudioAvoidManager.music.AudioVolume);
         Run("wait 4");
         Assert.Equal(1f, AudioAvoidManager.music.AudioVolume);
     }

@@ -28,6 +28,22 @@ public class ScienceNumTests
         Assert.Equal("-40", (new ScienceNum(-20) * 2f).GetString());
         Assert.Equal("5535", (new ScienceNum(123) * new ScienceNum(45)).GetString());
         Assert.Equal("1.23E6", (new ScienceNum(12345) * new ScienceNum(100)).GetString());
+        Assert.Equal("-60", (new ScienceNum(-20) * new ScienceNum(3)).GetString());
+        Assert.Equal("60", (new ScienceNum(-20) * new ScienceNum(-3)).GetString());
+        ScienceNum twelve = new ScienceNum(12);
+        twelve.Multiply(twelve);
+        Assert.Equal("144", twelve.GetString());
+    }
+
+    [Fact]
+    public void AddingToADefaultValueCopiesTheOther()
+    {
+        ScienceNum five = new ScienceNum(5);
+        ScienceNum sum = default;
+        sum.Add(five);
+        sum.Add(new ScienceNum(1));
+        Assert.Equal("6", sum.GetString());
+        Assert.Equal("5", five.GetString());
     }
 
     [Fact]
@@ -46,6 +62,7 @@ public class ScienceNumTests
         Assert.Equal(CompireResult.Less, new ScienceNum(999).Compire(new ScienceNum("1.00E4")));
         Assert.Equal(CompireResult.Equal, new ScienceNum(15000).Compire(new ScienceNum("1.50E4")));
         Assert.True(new ScienceNum(3) < new ScienceNum(4));
+        Assert.True(new ScienceNum(-5) + new ScienceNum(5) == new ScienceNum(0));
     }
 
     [Fact]
