@@ -159,10 +159,10 @@ public class BuildingInfo
 		get { return canBuildNum; }
 		set
 		{
-			// Clamped between 0 and the manager's C_maxCanBuildNum. For example, -2 is stored as
+			// Clamped between 0 and the manager's MaxCanBuildNum. For example, -2 is stored as
 			// 0.
 			value = System.Math.Max(value, 0);
-			value = System.Math.Min(value, BuildingInfoManager.Instance.C_maxCanBuildNum);
+			value = System.Math.Min(value, BuildingInfoManager.Instance.MaxCanBuildNum);
 			canBuildNum = value;
 		}
 	}

@@ -32,7 +32,7 @@ public class BuildingInfoManager
         }
     }
 
-    public int C_maxCanBuildNum
+    public int MaxCanBuildNum
     {
         get
         {
@@ -145,17 +145,17 @@ public class BuildingInfoManager
                 ///开始建造
                 CreatBuilding(buildingInfo.Key, 1,null);
 
-                BuildReportInfo tempReportInfo = new BuildReportInfo();
-                tempReportInfo.Key = buildingInfo.Key;
-                tempReportInfo.Num = 1;
-                tempReportInfo.StartTime = buildingInfo.StartTime;
+                BuildReportInfo buildReportInfo = new BuildReportInfo();
+                buildReportInfo.Key = buildingInfo.Key;
+                buildReportInfo.Num = 1;
+                buildReportInfo.StartTime = buildingInfo.StartTime;
                 // Must run before WorkedTime and CostTime are reset, since GetBuildingTime reads
                 // both.
-                int time_1 = GetBuildingTime(buildingInfo, CityManager.Instance.Info.BuildEfficiency,buildingInfo.worker);
-                tempReportInfo.EndTime = buildingInfo.StartTime + time_1;
-                tempReportInfo.ReportTime = TimeManager.Instance.GetNowTime();
-                tempReportInfo.Worker = new ScienceNum(buildingInfo.worker);
-                ReportManager.Instance.AddBuildingReport(tempReportInfo);
+                int buildTime = GetBuildingTime(buildingInfo, CityManager.Instance.Info.BuildEfficiency,buildingInfo.worker);
+                buildReportInfo.EndTime = buildingInfo.StartTime + buildTime;
+                buildReportInfo.ReportTime = TimeManager.Instance.GetNowTime();
+                buildReportInfo.Worker = new ScienceNum(buildingInfo.worker);
+                ReportManager.Instance.AddBuildingReport(buildReportInfo);
 
                 buildingInfo.WorkedTime = new ScienceNum( 0);
                 buildingInfo.CostTime = 0;
@@ -163,7 +163,7 @@ public class BuildingInfoManager
                 // A chained build starts where the previous report ended; 0 marks the queue idle.
                 if(buildingInfo.waitNum>0)
                 {
-                    buildingInfo.StartTime = tempReportInfo.EndTime;
+                    buildingInfo.StartTime = buildReportInfo.EndTime;
                 }
                 else
                 {
@@ -214,10 +214,10 @@ public class BuildingInfoManager
             buildResult = BuildResult.Success;
 
             //是否为首次建造
-            var num_1 = PlayerInfoManager.Instance.GetBuildingNum(key);
+            var builtNum = PlayerInfoManager.Instance.GetBuildingNum(key);
             // The count is read before adding, so only the first build of a key unlocks the next
             // table entry.
-            isHaveNext = (num_1 == 0);
+            isHaveNext = (builtNum == 0);
             //建造建筑
             PlayerInfoManager.Instance.AddBuildingNum(key, num);
         }
@@ -265,7 +265,7 @@ public class BuildingInfoManager
             //添加BuildingInfo
             BuildingInfo buildingInfo = new BuildingInfo(key, 0);
             // A new building starts with half the allowance: an allowance of 6 gives 3.
-            buildingInfo.CanBuildNum = (int)(Instance.C_maxCanBuildNum*0.5f);
+            buildingInfo.CanBuildNum = (int)(Instance.MaxCanBuildNum*0.5f);
             PlayerInfoManager.Instance.PlayerInfo.BuildingInfos.Add(buildingInfo);
         
         Debug.Log(key + "解锁成功");

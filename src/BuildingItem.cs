@@ -78,14 +78,14 @@ public class BuildingItem : UIBase
             return;
         }
         float fillX = 0f;
-        if (buildingInfo.CanBuildNum < BuildingInfoManager.Instance.C_maxCanBuildNum)
+        if (buildingInfo.CanBuildNum < BuildingInfoManager.Instance.MaxCanBuildNum)
         {
             buildingInfo.CanBuildNum += second / BuildingItem.c_buildTime;
             // The fractional part drives the fill bar. For example, stock 2.3 fills 30%.
             fillX = buildingInfo.CanBuildNum - (int)buildingInfo.CanBuildNum;
-            if (buildingInfo.CanBuildNum >= BuildingInfoManager.Instance.C_maxCanBuildNum)
+            if (buildingInfo.CanBuildNum >= BuildingInfoManager.Instance.MaxCanBuildNum)
             {
-                buildingInfo.CanBuildNum = BuildingInfoManager.Instance.C_maxCanBuildNum;
+                buildingInfo.CanBuildNum = BuildingInfoManager.Instance.MaxCanBuildNum;
                 fillX = 1f;
             }
         }
@@ -114,7 +114,7 @@ public class BuildingItem : UIBase
         SetText("txt_Worker", "投入产能" + buildingInfo.worker);
         SetText("txt_Describe", buffIconPopuHint);
         SetText("txt_Worked", buildingInfo.WorkedTime.GetString());
-        SetText("txt_canBuiild", "库存：" + (int)buildingInfo.CanBuildNum+"/"+ BuildingInfoManager.Instance.C_maxCanBuildNum);
+        SetText("txt_canBuiild", "库存：" + (int)buildingInfo.CanBuildNum+"/"+ BuildingInfoManager.Instance.MaxCanBuildNum);
         UGUITool.SetImageSprite(GetImage("Img_Icon"), buildingInfo.Data.m_Icon);
         slider_Worker.value = buildingInfo.worker / (BuildingInfoManager.Instance.GetMaxWorkerNum(buildingInfo.Key));
         slider_Worked.value = buildingInfo.WorkedTime / new ScienceNum(buildingInfo.Data.m_Cost);

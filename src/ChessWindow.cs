@@ -299,8 +299,8 @@ public class chessWindow : UIWindowBase
 
         // The count can be -1 after exhaustion, so it is clamped to 0 for display against the
         // fixed 5.
-        int income = (int)Mathf.Max(0, PlayerInfoManager.Instance.PlayerInfo.managementRefNum);
-        SetText("txt_refresh", "自动刷新数：" + income + "/" + 5);
+        int refreshNum = (int)Mathf.Max(0, PlayerInfoManager.Instance.PlayerInfo.managementRefNum);
+        SetText("txt_refresh", "自动刷新数：" + refreshNum + "/" + 5);
 
     }
 
@@ -381,28 +381,28 @@ public class chessWindow : UIWindowBase
     /// <param name="debrisInfo"></param>
     public bool AddMyChess(DebrisInfo debrisInfo)
     {
-        int level1Count = 0;
-        List<MyChessItem> lv1Items = new List<MyChessItem>();
+        int matchCount = 0;
+        List<MyChessItem> matchItems = new List<MyChessItem>();
         for (int i = 0; i < myChessItems.Count; i++)
         {
             if (!DebrisInfo.IsNullDebris(myChessItems[i].debrisInfo) && myChessItems[i].debrisInfo.key == debrisInfo.key && myChessItems[i].debrisInfo.level == debrisInfo.level)
             {
-                level1Count++;
-                lv1Items.Add(myChessItems[i]);
+                matchCount++;
+                matchItems.Add(myChessItems[i]);
             }
         }
         // Level 2 is the cap; a third level-2 piece goes to an empty slot instead.
-        if (level1Count >= 2 && lv1Items[0].debrisInfo.level < 2)
+        if (matchCount >= 2 && matchItems[0].debrisInfo.level < 2)
         {
-            lv1Items[0].debrisInfo.level++;
-            lv1Items[0].UpdateShow();
-            lv1Items[0].PlayLvUpEFX();
-            for (int i = 1; i < lv1Items.Count; i++)
+            matchItems[0].debrisInfo.level++;
+            matchItems[0].UpdateShow();
+            matchItems[0].PlayLvUpEFX();
+            for (int i = 1; i < matchItems.Count; i++)
             {
-                lv1Items[i].InitItem(null);
+                matchItems[i].InitItem(null);
             }
             SaveMyChess();
-            LvUpMyChess(lv1Items[0].debrisInfo);
+            LvUpMyChess(matchItems[0].debrisInfo);
             return true;
         }
 
@@ -436,29 +436,29 @@ public class chessWindow : UIWindowBase
                 AudioAvoidManager.PlaySFX("SFX_Up3");
                 break;
         }
-        int level1Count = 0;
-        List<MyChessItem> lv1Items = new List<MyChessItem>();
+        int matchCount = 0;
+        List<MyChessItem> matchItems = new List<MyChessItem>();
         for (int i = 0; i < myChessItems.Count; i++)
         {
             if (!DebrisInfo.IsNullDebris(myChessItems[i].debrisInfo) && myChessItems[i].debrisInfo.key == debrisInfo.key && myChessItems[i].debrisInfo.level == debrisInfo.level)
             {
-                level1Count++;
-                lv1Items.Add(myChessItems[i]);
+                matchCount++;
+                matchItems.Add(myChessItems[i]);
             }
         }
         // Here the raised piece is itself counted, so three matches are needed, unlike two in
         // AddMyChess.
-        if (level1Count >= 3 && lv1Items[0].debrisInfo.level < 2)
+        if (matchCount >= 3 && matchItems[0].debrisInfo.level < 2)
         {
-            lv1Items[0].debrisInfo.level++;
-            lv1Items[0].UpdateShow();
-            lv1Items[0].PlayLvUpEFX();
-            for (int i = 1; i < lv1Items.Count; i++)
+            matchItems[0].debrisInfo.level++;
+            matchItems[0].UpdateShow();
+            matchItems[0].PlayLvUpEFX();
+            for (int i = 1; i < matchItems.Count; i++)
             {
-                lv1Items[i].InitItem(null);
+                matchItems[i].InitItem(null);
             }
             SaveMyChess();
-            LvUpMyChess(lv1Items[0].debrisInfo);
+            LvUpMyChess(matchItems[0].debrisInfo);
         }
     }
 

@@ -30,26 +30,26 @@ public class CityItem : UIBase
     }
     public string GetCityEffect(CityEffectDataGenerate data,CityType cityType)
     {
-        string p = "";
+        string effect = "";
         switch (cityType)
         {
             case CityType.Europe:
                 // Bonus values are fractions, shown as percentages: 0.1 becomes +10%.
-                p +=  "生产线库存上限<color=#CE6730FF>+" + data.m_Europe * 100+ "%</color>";
+                effect += "生产线库存上限<color=#CE6730FF>+" + data.m_Europe * 100+ "%</color>";
                 break;
             case CityType.Africa:
-                p +=  "生产投入产能上限<color=#CE6730FF>+" + data.m_Africa * 100 + "%</color>";
+                effect += "生产投入产能上限<color=#CE6730FF>+" + data.m_Africa * 100 + "%</color>";
                 break;
             case CityType.America:
-                p +=  "建造效率<color=#CE6730FF>+" + data.m_America * 100 + "%</color>";
+                effect += "建造效率<color=#CE6730FF>+" + data.m_America * 100 + "%</color>";
                 break;
             case CityType.Asian:
-                p +=  "产能增速<color=#CE6730FF>+" + data.m_Asian * 100 + "%</color>";
+                effect += "产能增速<color=#CE6730FF>+" + data.m_Asian * 100 + "%</color>";
                 break;
             case CityType.Oceania:
-                p +=  "刷新消耗<color=#CE6730FF>-" + data.m_Oceania * 100 + "%</color>";
+                effect += "刷新消耗<color=#CE6730FF>-" + data.m_Oceania * 100 + "%</color>";
                 break;
         }
-        return p;
+        return effect;
     }
 }

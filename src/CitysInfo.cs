@@ -21,7 +21,7 @@ public class CitysInfo
 	/// Product of (1 + m_Europe) over rows "0" to EuropeNum inclusive, so all those rows must
 	/// exist. For example, two rows of 0.1 with EuropeNum 1 give 1.21.
 	/// </summary>
-	private void ResetCapacityAddAddition()
+	private void ResetBuildingIncentory()
 	{
 		BuildingIncentory = 1;
 		for (var i = 0; i < EuropeNum + 1; i++)
@@ -85,7 +85,7 @@ public class CitysInfo
 			europeNum = value;
 			if (isChange)
 			{
-				ResetCapacityAddAddition();
+				ResetBuildingIncentory();
 			}
 		}
 	}

@@ -143,7 +143,7 @@ public class EngineInfoWindow : UIWindowBase
 
         // The stars and cost are refreshed before the rewards, because UpdateCanLevelUp sets
         // enough and needCost, which the buttons use.
-        UpdateLevelStart();
+        UpdateLevelStars();
 
         UpdateCanLevelUp();
         UpdateRewards();
@@ -176,7 +176,7 @@ public class EngineInfoWindow : UIWindowBase
     }
 
 
-    void UpdateLevelStart()
+    void UpdateLevelStars()
     {
         // Level 0 lights no stars, level 1 lights the left star, level 2 the centre star and level
         // 3 the right star.
@@ -289,7 +289,7 @@ public class EngineInfoWindow : UIWindowBase
         {
             ChangeEFXColor(cityType);
             SetActive("IsAnim", true);
-            laserController.Begion();
+            laserController.Begin();
 
             // The same animation turns itself off 3 seconds after it starts.
             Timer.DelayCallBack(3f, o =>

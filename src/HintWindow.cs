@@ -95,11 +95,11 @@ public class HintWindow : UIWindowBase
     /// <summary>
     /// 显示提示信息
     /// </summary>
-    public static HintWindow ShowHint(string velue)
+    public static HintWindow ShowHint(string value)
     {
         // OpenUI must run before InitWindow so the text and timer apply to the new window.
         HintWindow hintWindow = ApplicationStatusManager.s_currentAppStatus.OpenUI<HintWindow>();
-        hintWindow.InitWindow(velue);
+        hintWindow.InitWindow(value);
 
         return hintWindow;
     }

@@ -10,7 +10,7 @@ public class LaserController : MonoBehaviour
     /// <summary>
     /// Starts both effects. Update then calls Playing each frame until End is called.
     /// </summary>
-    public void Begion()
+    public void Begin()
     {
         isPlaying = true;
         smartWaveParticlesControllerV3D.Play();
@@ -30,7 +30,7 @@ public class LaserController : MonoBehaviour
             return;
         }
 
-        // Runs every frame while not playing, including before the first Begion.
+        // Runs every frame while not playing, including before the first Begin.
         progressControlV3D.End();
     }
 }

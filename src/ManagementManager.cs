@@ -136,23 +136,23 @@ public class ManagementManager
         // Silver and the next four Bronze, so indices _buildCount down to _buildCount - 9 must
         // exist.
         int _buildCount = _debrisBuildingInfos.Count - 1;
-        List<BuildingInfo> _lv1 = new List<BuildingInfo>();
-        _lv1.Add(_debrisBuildingInfos[_buildCount]);
+        List<BuildingInfo> _diamondBuildings = new List<BuildingInfo>();
+        _diamondBuildings.Add(_debrisBuildingInfos[_buildCount]);
 
-        List<BuildingInfo> _lv234 = new List<BuildingInfo>();
-        _lv234.Add(_debrisBuildingInfos[_buildCount - 1]);
-        _lv234.Add(_debrisBuildingInfos[_buildCount - 2]);
+        List<BuildingInfo> _goldBuildings = new List<BuildingInfo>();
+        _goldBuildings.Add(_debrisBuildingInfos[_buildCount - 1]);
+        _goldBuildings.Add(_debrisBuildingInfos[_buildCount - 2]);
 
-        List<BuildingInfo> _debrisBuildingInfos2 = new List<BuildingInfo>();
-        _debrisBuildingInfos2.Add(_debrisBuildingInfos[_buildCount - 3]);
-        _debrisBuildingInfos2.Add(_debrisBuildingInfos[_buildCount - 4]);
-        _debrisBuildingInfos2.Add(_debrisBuildingInfos[_buildCount - 5]);
+        List<BuildingInfo> _silverBuildings = new List<BuildingInfo>();
+        _silverBuildings.Add(_debrisBuildingInfos[_buildCount - 3]);
+        _silverBuildings.Add(_debrisBuildingInfos[_buildCount - 4]);
+        _silverBuildings.Add(_debrisBuildingInfos[_buildCount - 5]);
      
-        List<BuildingInfo> _debrisBuildingInfos1 = new List<BuildingInfo>();
-        _debrisBuildingInfos1.Add(_debrisBuildingInfos[_buildCount - 6]);
-        _debrisBuildingInfos1.Add(_debrisBuildingInfos[_buildCount - 7]);
-        _debrisBuildingInfos1.Add(_debrisBuildingInfos[_buildCount - 8]);
-        _debrisBuildingInfos1.Add(_debrisBuildingInfos[_buildCount - 9]);
+        List<BuildingInfo> _bronzeBuildings = new List<BuildingInfo>();
+        _bronzeBuildings.Add(_debrisBuildingInfos[_buildCount - 6]);
+        _bronzeBuildings.Add(_debrisBuildingInfos[_buildCount - 7]);
+        _bronzeBuildings.Add(_debrisBuildingInfos[_buildCount - 8]);
+        _bronzeBuildings.Add(_debrisBuildingInfos[_buildCount - 9]);
         
         // The bank is rebuilt from scratch with exactly c_maxAllDebris entries.
         PlayerInfoManager.Instance.PlayerInfo.bankDebris.Clear();
@@ -187,7 +187,7 @@ public class ManagementManager
                 if (_randomNum >= _probable)
                 {
                     _debrisInfo.debrisQuality = DebrisQuality.Diamond;
-                    _debrisInfo.key = _lv1[0].Key;
+                    _debrisInfo.key = _diamondBuildings[0].Key;
                     PlayerInfoManager.Instance.PlayerInfo.bankDebris.Add(_debrisInfo);
                 }
                 else
@@ -196,7 +196,7 @@ public class ManagementManager
                     if (_randomNum >= _probable)
                     {
                         _debrisInfo.debrisQuality = DebrisQuality.Gold;
-                        _debrisInfo.key = GetRandomOne(_lv234);
+                        _debrisInfo.key = GetRandomOne(_goldBuildings);
                         PlayerInfoManager.Instance.PlayerInfo.bankDebris.Add(_debrisInfo);
                     }
                     else
@@ -205,13 +205,13 @@ public class ManagementManager
                         if (_randomNum >= _probable)
                         {
                             _debrisInfo.debrisQuality = DebrisQuality.Silver;
-                            _debrisInfo.key = GetRandomOne(_debrisBuildingInfos2);
+                            _debrisInfo.key = GetRandomOne(_silverBuildings);
                             PlayerInfoManager.Instance.PlayerInfo.bankDebris.Add(_debrisInfo);
                         }
                         else
                         {
                             _debrisInfo.debrisQuality = DebrisQuality.Bronze;
-                            _debrisInfo.key = GetRandomOne(_debrisBuildingInfos1);
+                            _debrisInfo.key = GetRandomOne(_bronzeBuildings);
                             PlayerInfoManager.Instance.PlayerInfo.bankDebris.Add(_debrisInfo);
                         }
                     }

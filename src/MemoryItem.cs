@@ -14,7 +14,7 @@ public class MemoryItem : UIBase
         // it.
         SetActive("Btn_next", index >= MemoriesManager.Instance.Info.MemoryInfos.Count - 1);
         AddOnClickListener("Btn_next", Btn_next);
-        UnpdateUI();
+        UpdateUI();
     }
 
     private void Btn_next(InputUIOnClickEvent inputEvent)
@@ -48,7 +48,7 @@ public class MemoryItem : UIBase
         }
     }
 
-    public void UnpdateUI()
+    public void UpdateUI()
     {
         // The leading full-width spaces indent the paragraph's first line.
         SetText("Text", "　　" + memoryInfo.Data.m_Info);

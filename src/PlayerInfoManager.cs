@@ -321,9 +321,9 @@ public class PlayerInfoManager
     }
 
     //改变建造报告
-    public void ChangeBuildReport(List<BuildReportInfo> buildingInfos)
+    public void ChangeBuildReport(List<BuildReportInfo> buildReportInfos)
     {
-        PlayerInfo.buildReportInfos = buildingInfos;
+        PlayerInfo.buildReportInfos = buildReportInfos;
         DispatchChangeEvent();
     }
 

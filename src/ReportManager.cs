@@ -21,7 +21,7 @@ public class ReportManager
     }
 
     private const float c_updateStep = 1f;
-    private List<BuildReportInfo> buildingInfos = new List<BuildReportInfo>(); //建造报告信息
+    private List<BuildReportInfo> buildReportInfos = new List<BuildReportInfo>(); //建造报告信息
     private CapacityReportInfo capacityReportInfo;    //人口报告信息
     private float updateTimer = c_updateStep;
 
@@ -38,7 +38,7 @@ public class ReportManager
 
     private bool HaveNewReport()
     {
-        if (buildingInfos != null && buildingInfos.Count > 0)
+        if (buildReportInfos != null && buildReportInfos.Count > 0)
         {
             return true;
         }
@@ -69,16 +69,16 @@ public class ReportManager
     {
       
         // Returns the live list, so callers that edit it change the stored reports.
-        return buildingInfos;
+        return buildReportInfos;
     }
 
     //获取建造报告
     public BuildReportInfo GetBuildReport(int index)
     {
         // Only the upper bound is checked, so callers must pass index ≥ 0.
-        if (index < buildingInfos.Count)
+        if (index < buildReportInfos.Count)
         {
-            return buildingInfos[index];
+            return buildReportInfos[index];
         }
         return null;
     }
@@ -86,31 +86,31 @@ public class ReportManager
     //删掉建造报告
     public void RemoveBuildReport(int index)
     {
-        if (index < buildingInfos.Count)
+        if (index < buildReportInfos.Count)
         {
-            buildingInfos.RemoveAt(index);
+            buildReportInfos.RemoveAt(index);
         }
     }
 
     //清空建造报告
     public void ClearBuildReport()
     {
-        buildingInfos.Clear();
+        buildReportInfos.Clear();
     }
 
     public void AddBuildingReport(BuildReportInfo buildReportInfo)
     {
         bool _isFind = false;
-        for (int i = 0; i < buildingInfos.Count; i++)
+        for (int i = 0; i < buildReportInfos.Count; i++)
         {
             // Reports merge by Key. Num is summed, while times and Worker take the newest values,
             // and Worker is copied.
-            if (buildReportInfo.Key == buildingInfos[i].Key)
+            if (buildReportInfo.Key == buildReportInfos[i].Key)
             {
-                buildingInfos[i].Num += buildReportInfo.Num;
-                buildingInfos[i].EndTime = buildReportInfo.EndTime;
-                buildingInfos[i].ReportTime = buildReportInfo.ReportTime;
-                buildingInfos[i].Worker = new ScienceNum(buildReportInfo.Worker);
+                buildReportInfos[i].Num += buildReportInfo.Num;
+                buildReportInfos[i].EndTime = buildReportInfo.EndTime;
+                buildReportInfos[i].ReportTime = buildReportInfo.ReportTime;
+                buildReportInfos[i].Worker = new ScienceNum(buildReportInfo.Worker);
                 _isFind = true;
                 break;
             }
@@ -118,7 +118,7 @@ public class ReportManager
         if (!_isFind)
         {
             // Stores the passed object itself, and later merges change it in place.
-            buildingInfos.Add(buildReportInfo);
+            buildReportInfos.Add(buildReportInfo);
         }
     }
     
@@ -160,7 +160,7 @@ public class ReportManager
     {
         Debug.LogWarning("写入存储");
         // PlayerInfo then holds this same list reference rather than a copy.
-        PlayerInfoManager.Instance.ChangeBuildReport(buildingInfos);
+        PlayerInfoManager.Instance.ChangeBuildReport(buildReportInfos);
         PlayerInfoManager.Instance.ChangeCapacityReport(capacityReportInfo);
     }
 
@@ -168,10 +168,10 @@ public class ReportManager
     {
         Debug.LogWarning("读取存储");
         // Shares the list with PlayerInfo, so edits here show up in the saved data.
-        buildingInfos = PlayerInfoManager.Instance.PlayerInfo.buildReportInfos;
-        if (buildingInfos == null)
+        buildReportInfos = PlayerInfoManager.Instance.PlayerInfo.buildReportInfos;
+        if (buildReportInfos == null)
         {
-            buildingInfos = new List<BuildReportInfo>();
+            buildReportInfos = new List<BuildReportInfo>();
         }
         capacityReportInfo = PlayerInfoManager.Instance.PlayerInfo.capacityReportInfo;
     }

@@ -107,13 +107,13 @@ public class ReportWindow : UIWindowBase
         }
 
         //展示所有建筑报告
-        List<BuildReportInfo> aLLBuildingReports = ReportManager.Instance.GetAllBuildingReports();
-        if (aLLBuildingReports != null)
+        List<BuildReportInfo> allBuildingReports = ReportManager.Instance.GetAllBuildingReports();
+        if (allBuildingReports != null)
         {
-            for (int i = 0; i < aLLBuildingReports.Count; i++)
+            for (int i = 0; i < allBuildingReports.Count; i++)
             {
                 ReportItem reportItem = (ReportItem)CreateItem("ReportItem", "Content");
-                reportItem.InitItem(aLLBuildingReports[i]);
+                reportItem.InitItem(allBuildingReports[i]);
                 reportItems.Add(reportItem);
             }
         }

@@ -27,14 +27,14 @@ public struct ScienceNum
     /// Copies the digit list, so edits to the copy never touch the source. A null list becomes an
     /// empty one, which counts as zero.
     /// </summary>
-    public ScienceNum(ScienceNum scienNum)
+    public ScienceNum(ScienceNum scienceNum)
     {
         num = new List<int>();
-        if (scienNum.num != null)
+        if (scienceNum.num != null)
         {
-            num.AddRange(scienNum.num);
+            num.AddRange(scienceNum.num);
         }
-        isPositive = scienNum.isPositive;
+        isPositive = scienceNum.isPositive;
     }
 
     public ScienceNum(float baseNum, int power, bool isPositive = true)
@@ -360,7 +360,7 @@ public struct ScienceNum
             while (intValue > 0)
             {
                 //乘以当前一位数
-                ScienceNum newScienceNum = MuiltiplyUnit(clone_self, intValue % 10);
+                ScienceNum newScienceNum = MultiplyUnit(clone_self, intValue % 10);
                 //向前补0
                 for (int i = n; i > 0; i--)
                 {
@@ -465,18 +465,18 @@ public struct ScienceNum
             return 0;
         }
 
-        int num_1 = GetForwardNum(c_accuracy+1);
+        int dividend = GetForwardNum(c_accuracy+1);
         // Padding both leads to three digits lets the digit-count difference alone set the scale.
         // Example: 12345 / 250 has leads 123 and 250 and power 2, so 12300 / 250 = 49.2.
-        while(num_1!=0&&num_1<100)
+        while(dividend!=0&&dividend<100)
         {
-            num_1 *= 10;
+            dividend *= 10;
         }
 
-        int num_2 = scienceNum.GetForwardNum(c_accuracy + 1);
-        while (num_2 != 0 && num_2 < 100)
+        int divisor = scienceNum.GetForwardNum(c_accuracy + 1);
+        while (divisor != 0 && divisor < 100)
         {
-            num_2 *= 10;
+            divisor *= 10;
         }
 
         //确保幂相同的状态下相除
@@ -485,7 +485,7 @@ public struct ScienceNum
             //被除数比较大 被除数*10
             for (int i = 0; i < power; i++)
             {
-                num_1 *= 10;
+                dividend *= 10;
             }
         }
         else
@@ -493,18 +493,18 @@ public struct ScienceNum
             //除数比较大 除数*10
             for (int i = 0; i < -power; i++)
             {
-                num_2 *= 10;
+                divisor *= 10;
             }
         }
 
         //除数为0
-        if(num_2==0)
+        if(divisor==0)
         {
             // A zero divisor gives 0 rather than infinity.
             return 0;
         }
 
-        return (float)num_1 / (float)num_2;
+        return (float)dividend / (float)divisor;
     }
 
     /// <summary>
@@ -805,7 +805,7 @@ public struct ScienceNum
     /// <param name="num"></param>
     /// <param name="unit"></param>
     /// <returns></returns>
-    ScienceNum MuiltiplyUnit(ScienceNum num,int unit)
+    ScienceNum MultiplyUnit(ScienceNum num,int unit)
     {
         // Multiplies a copy by one digit 0-9. The carry is at most 8 (9*9+8 = 89), so one extra
         // digit always suffices.
@@ -813,19 +813,19 @@ public struct ScienceNum
         {
             return new ScienceNum(0);
         }
-        ScienceNum newSceinceNum = new ScienceNum(num);
+        ScienceNum newScienceNum = new ScienceNum(num);
         int add = 0;
-        for (int i = 0; i < newSceinceNum.num.Count; i++)
+        for (int i = 0; i < newScienceNum.num.Count; i++)
         {
-            int value = newSceinceNum.num[i] * unit + add;
+            int value = newScienceNum.num[i] * unit + add;
             add = (value) / 10;
-            newSceinceNum.num[i] = value % 10;
+            newScienceNum.num[i] = value % 10;
         }
         if(add>0)
         {
-            newSceinceNum.num.Add(add);
+            newScienceNum.num.Add(add);
         }
-        return newSceinceNum;
+        return newScienceNum;
     }
 
     public override string ToString()
@@ -925,7 +925,7 @@ public struct ScienceNum
     /// </summary>
     public int GetForwardNum(int value)
     {
-        int nn = 0;
+        int forwardNum = 0;
 
         if(IsZero())
         {
@@ -938,12 +938,12 @@ public struct ScienceNum
             {
                 break;
             }
-            int crrentIndex = Mathf.Min(num.Count - 1,value-1);
-            int pow = (int)(Mathf.Pow(10, crrentIndex - i));
+            int currentIndex = Mathf.Min(num.Count - 1,value-1);
+            int pow = (int)(Mathf.Pow(10, currentIndex - i));
             int r = num[index] * pow;
-            nn += r;
+            forwardNum += r;
         }
-        return nn;
+        return forwardNum;
     }
 
     /// <summary>

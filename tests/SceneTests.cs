@@ -86,7 +86,7 @@ public class SceneTests : GameTest
     public void TheLaserRunsAndStops()
     {
         var laser = new GameObject("V3DLaser").AddComponent<LaserController>();
-        laser.Begion();
+        laser.Begin();
         Assert.True(laser.smartWaveParticlesControllerV3D.isPlaying);
         Run("wait 0.5");
         Assert.InRange(laser.progressControlV3D.progress, 0.45f, 0.55f);
