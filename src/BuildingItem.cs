@@ -168,8 +168,7 @@ public class BuildingItem : UIBase
         {
             result = new ScienceNum(PlayerInfoManager.Instance.PlayerInfo.worker);
             result.Add(buildingInfo.worker);
-            float showWorker = new ScienceNum(result).Division(BuildingInfoManager.Instance.GetMaxWorkerNum(buildingInfo.Key));
-            slider_Worker.value = showWorker;
+            slider_Worker.value = result.Division(BuildingInfoManager.Instance.GetMaxWorkerNum(buildingInfo.Key));
         }
         PlayerInfoManager.Instance.ChangeBuildingWorkerNum(buildingInfo.Key, result);
         SetText("txt_Worker", "投入产能" + buildingInfo.worker);

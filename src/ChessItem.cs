@@ -80,8 +80,7 @@ public class ChessItem : UIBase
                 break;
         }
         // The icon is tinted by quality for every debris type.
-        Color qualityColor = ManagementManager.GetQualityColor(debrisInfo.debrisQuality);
-        img.color = qualityColor;
+        img.color = ManagementManager.GetQualityColor(debrisInfo.debrisQuality);
 
         SetActive("Icon", !debrisInfo.isChoose);
     }

@@ -140,7 +140,7 @@ public class chessWindow : UIWindowBase
              {
                  // Stamina is taken before settling, so the round is paid for even though the rest
                  // of the steps run after it.
-                 PhyManager.Instance.ChangePhy(-5, false);
+                 PhyManager.Instance.ChangePhy(-PhyManager.c_phyCost, false);
                  Settlement();
                  ManagementManager.Instance.InitNewGame();
                  UpdateBaseShow();
@@ -233,7 +233,7 @@ public class chessWindow : UIWindowBase
     void UpdatePhy()
     {
         // Stamina is shown truncated to a whole number against a fixed cap of 30.
-        SetText("txt_Phy", "体力：" + (int)PhyManager.Instance.GetPhy() + "/" + 30f);
+        SetText("txt_Phy", "体力：" + (int)PhyManager.Instance.GetPhy() + "/" + PhyManager.c_maxPhy);
     }
     void UpdateAboutLight()
     {
@@ -300,7 +300,7 @@ public class chessWindow : UIWindowBase
         // The count can be -1 after exhaustion, so it is clamped to 0 for display against the
         // fixed 5.
         int refreshNum = (int)Mathf.Max(0, PlayerInfoManager.Instance.PlayerInfo.managementRefNum);
-        SetText("txt_refresh", "自动刷新数：" + refreshNum + "/" + 5);
+        SetText("txt_refresh", "自动刷新数：" + refreshNum + "/" + ManagementManager.c_maxRefreshNum);
 
     }
 

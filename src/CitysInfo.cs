@@ -81,7 +81,7 @@ public class CitysInfo
 		{
 			// Compared before assigning, so writing the same count skips the table walk. A count
 			// left at 0 therefore keeps the initial multiplier rather than row 0's bonus.
-			var isChange = !(europeNum == value);
+			var isChange = europeNum != value;
 			europeNum = value;
 			if (isChange)
 			{
@@ -95,7 +95,7 @@ public class CitysInfo
 		get => asianNum;
 		set
 		{
-			var isChange = !(asianNum == value);
+			var isChange = asianNum != value;
 			asianNum = value;
 			if (isChange)
 			{
@@ -109,7 +109,7 @@ public class CitysInfo
 		get => africaNum;
 		set
 		{
-			var isChange = !(africaNum == value);
+			var isChange = africaNum != value;
 			africaNum = value;
 			if (isChange)
 			{
@@ -123,7 +123,7 @@ public class CitysInfo
 		get => oceaniaNum;
 		set
 		{
-			var isChange = !(oceaniaNum == value);
+			var isChange = oceaniaNum != value;
 			oceaniaNum = value;
 			if (isChange)
 			{
@@ -137,7 +137,7 @@ public class CitysInfo
 		get => americaNum;
 		set
 		{
-			var isChange = !(americaNum == value);
+			var isChange = americaNum != value;
 			americaNum = value;
 			if (isChange)
 			{

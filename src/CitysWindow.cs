@@ -180,10 +180,9 @@ public class CitysWindow : UIWindowBase
     /// </summary>
     public Vector3 GetUIPos_About()
     {
-        Vector3 sPos = GetGameObject("Btn_About").transform.position;
         // The button position is taken relative to this window's transform before it is converted
         // to UI coordinates.
-        Vector3 wPos = sPos - this.transform.position;
+        Vector3 wPos = GetGameObject("Btn_About").transform.position - this.transform.position;
         return WorldPosToUIPos(wPos, cameraKey);
     }
     #endregion

@@ -85,8 +85,8 @@ public class MainStatus : IApplicationStatus
 
     #region 产能拓展
 
-    float capacityGrowUpTimer = 1f;
-    float buildTimer = 1f;
+    float capacityGrowUpTimer = TimeManager.c_capacityGrowUpTimer;
+    float buildTimer = c_buildTimer;
 
     /// <summary>
     /// Grows capacity once the timer drops to zero or below. With 60 fps the timer reaches zero
@@ -100,7 +100,7 @@ public class MainStatus : IApplicationStatus
         }
         else
         {
-            capacityGrowUpTimer = 1f;
+            capacityGrowUpTimer = TimeManager.c_capacityGrowUpTimer;
             PlayerInfoManager.Instance.CapacityStorageGrowUp();
         }
     }

@@ -238,7 +238,7 @@ public class ManagementManager
         //玩家自带资源
         PlayerInfoManager.Instance.PlayerInfo.selfRefNum = 2;
         //管理带有资源
-        PlayerInfoManager.Instance.PlayerInfo.managementRefNum = 5;
+        PlayerInfoManager.Instance.PlayerInfo.managementRefNum = c_maxRefreshNum;
     }
 
     //结算碎片收集结果

@@ -118,8 +118,7 @@ public class MemoriesWindow : UIWindowBase
 
     private void AddMemoryItem(MemoryInfo memoryInfo ,int index)
     {
-        var obj = CreateItem("MemoryItem", "Content");
-        var item = (MemoryItem)obj;
+        var item = (MemoryItem)CreateItem("MemoryItem", "Content");
         item.InitItem(memoryInfo, this, index);
         memoryItems.Add(item);
     }

@@ -110,8 +110,7 @@ public class MyChessItem : UIBase
                 break;
         }
 
-        Color qualityColor = ManagementManager.GetQualityColor(debrisInfo.debrisQuality);
-        icon.color = qualityColor;
+        icon.color = ManagementManager.GetQualityColor(debrisInfo.debrisQuality);
 
 
         SetText("Level", "Lv" + debrisInfo.level);

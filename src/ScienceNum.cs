@@ -504,7 +504,7 @@ public struct ScienceNum
             return 0;
         }
 
-        return (float)dividend / (float)divisor;
+        return (float)dividend / divisor;
     }
 
     /// <summary>

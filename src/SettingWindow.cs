@@ -159,14 +159,11 @@ public class SettingWindow : UIWindowBase
        
         GetGameObject("Tog_FPS Limiter").GetComponent<Toggle>().isOn = SettingManager.Instance.SettingInfo.FPSLimiter;
 
-        float soundValue = SettingManager.Instance.SettingInfo.soundValue;
-        GetSlider("Slider_Sound").value = soundValue;
+        GetSlider("Slider_Sound").value = SettingManager.Instance.SettingInfo.soundValue;
 
-        float musicValue = SettingManager.Instance.SettingInfo.musicValue;
-        GetSlider("Slider_Music").value = musicValue;
+        GetSlider("Slider_Music").value = SettingManager.Instance.SettingInfo.musicValue;
 
-        float SFXValue = SettingManager.Instance.SettingInfo.SFXValue;
-        GetSlider("Slider_SFX").value = SFXValue;
+        GetSlider("Slider_SFX").value = SettingManager.Instance.SettingInfo.SFXValue;
 
         // Set last so the assignments above do not reach SettingManager.
         isInit = true;

@@ -78,12 +78,11 @@ public class TimeManager
 
     public float ToMTime(int second)
     {
-        int _now = second;
         int _old = GetStartGameTime();
 
         // One game year per real hour, counted from year 1. Example: 5400 seconds after start
         // gives 2.5.
-        return (((_now - _old) / 3600f)) + 1;
+        return ((second - _old) / 3600f) + 1;
     }
 
     /// <summary>
