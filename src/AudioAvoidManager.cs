@@ -64,11 +64,11 @@ public class AudioAvoidManager : MonoBehaviour
 
     public static void PlaySFXRandom(string name, float ratio, float delay = 0)
     {
-        int a = 10000;
+        int range = 10000;
 
         // Int Random.Range excludes 10000, so ratio 0.25 plays on rolls below 2500, a 25% chance;
         // ratio 1 or more always plays.
-        if (Random.Range(0, a) < a * ratio)
+        if (Random.Range(0, range) < range * ratio)
             PlaySFX(name, delay, 1);
     }
 

@@ -71,7 +71,7 @@ public class CityRewardManager
         for (int i = 0; i < num; i++)
         {
             //生成随机数
-            int weighNum = Random.Range(0, WeightSum);
+            int weightNum = Random.Range(0, WeightSum);
 
             int currentWeight = 0;
             for (int j = 0; j < Datas.Count; j++)
@@ -81,7 +81,7 @@ public class CityRewardManager
                 // Cumulative weights: with 5, 3 and 2, draws 0-4 pick the first, 5-7 the second
                 // and 8-9 the third. Zero-weight entries are never picked, and draws are with
                 // replacement.
-                if (currentWeight > weighNum)
+                if (currentWeight > weightNum)
                 {
                     //添加数据
                     CityReward cityReward = new CityReward();
@@ -91,7 +91,7 @@ public class CityRewardManager
                 }
             }
 
-            Debug.LogWarning("奖励" + weighNum);
+            Debug.LogWarning("奖励" + weightNum);
         }
         Debug.LogWarning("奖励数量" + rewards.Count);
         return rewards;

@@ -92,7 +92,7 @@ public class MainWindow : UIWindowBase
     private readonly Vector3 logoPos_center = new Vector3(0, 154);
 
     private readonly Vector3 logoEnPos_out = new Vector3(-2000, 62.4f);
-    private readonly Vector3 logoENPos_center = new Vector3(0, 62.4f);
+    private readonly Vector3 logoEnPos_center = new Vector3(0, 62.4f);
 
     private void Logo(InputUIOnClickEvent inputEvent)
     {
@@ -138,7 +138,7 @@ public class MainWindow : UIWindowBase
             AnimSystem.StopAnim(GetGameObject("Logo"));
             AnimSystem.Move(GetGameObject("Logo"), null, logoPos_center, 0, 0.5f, true, InterpType.Default, false, RepeatType.Once, -1, null, null);
             AnimSystem.StopAnim(GetGameObject("Logo_EN"));
-            AnimSystem.Move(GetGameObject("Logo_EN"), null, logoENPos_center, 0, 0.5f, true, InterpType.Default, false, RepeatType.Once, -1, null, null);
+            AnimSystem.Move(GetGameObject("Logo_EN"), null, logoEnPos_center, 0, 0.5f, true, InterpType.Default, false, RepeatType.Once, -1, null, null);
          }
     }
 

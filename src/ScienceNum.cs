@@ -848,18 +848,18 @@ public struct ScienceNum
                 // 1 0 0  1 0 0 正常列
                 // 2 2 0
                 // 0 2 2
-                bool k = false;
-                int rang = num.Count;
-                for (int i = 0; i < rang; i++)
+                bool hasDigit = false;
+                int count = num.Count;
+                for (int i = 0; i < count; i++)
                 {
-                    int value = num[rang - i - 1];
-                    if (k)
+                    int value = num[count - i - 1];
+                    if (hasDigit)
                     {
                         str += value.ToString();
                     }
                     else if (value > 0)
                     {
-                        k = true;
+                        hasDigit = true;
                         str += value.ToString();
                     }
                 }

@@ -81,7 +81,7 @@ public class ShowManager
         AudioAvoidManager.PlaySFX("SFX_Click_1", 1);
     }
 
-    public static void PlaySFX_CLick2()
+    public static void PlaySFX_Click2()
     {
         AudioAvoidManager.PlaySFX("SFX_Click_2", 1);
     }
